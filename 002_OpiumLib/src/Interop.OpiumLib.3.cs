@@ -74,6 +74,33 @@ namespace OpiumLib
     [ComVisible(false)]
     public delegate void _IDocumentEvents_SelectedACSEventHandler([In] [MarshalAs(UnmanagedType.Struct)] object name, [In] double depth, [In] int depthindex, [In] double time, [In] int timeindex);
     
+    [ComVisible(false)]
+    public delegate void _IDocumentEvents_SelectedPRMEventHandler([In] [MarshalAs(UnmanagedType.Struct)] object name);
+    
+    [ComVisible(false)]
+    public delegate void _IDocumentEvents_SelectedPLSEventHandler([In] [MarshalAs(UnmanagedType.Struct)] object name, [In] double depth);
+    
+    [ComVisible(false)]
+    public delegate void _IDocumentEvents_SelectedGRNEventHandler([In] [MarshalAs(UnmanagedType.Struct)] object name, [In] double depth);
+    
+    [ComVisible(false)]
+    public delegate void _IDocumentEvents_SelectedCRVEventHandler([In] [MarshalAs(UnmanagedType.Struct)] object name, [In] double depth);
+    
+    [ComVisible(false)]
+    public delegate void _IDocumentEvents_ModifyedPRMEventHandler([In] [MarshalAs(UnmanagedType.Struct)] object name);
+    
+    [ComVisible(false)]
+    public delegate void _IDocumentEvents_ModifyedCRVEventHandler([In] [MarshalAs(UnmanagedType.Struct)] object name);
+    
+    [ComVisible(false)]
+    public delegate void _IDocumentEvents_ModifyedPLSEventHandler([In] [MarshalAs(UnmanagedType.Struct)] object name);
+    
+    [ComVisible(false)]
+    public delegate void _IDocumentEvents_ModifyedGRNEventHandler([In] [MarshalAs(UnmanagedType.Struct)] object name);
+    
+    [ComVisible(false)]
+    public delegate void _IDocumentEvents_ModifyedACSEventHandler([In] [MarshalAs(UnmanagedType.Struct)] object name);
+    
     /// <summary>
     /// Pure dispatch source interface: the server raises these events through IDispatch::Invoke by
     /// DispId, so the numbering, not the declaration order, binds each event.

@@ -1269,5 +1269,25 @@ namespace OpiumLib
         [System.Runtime.InteropServices.DispIdAttribute(1)]
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void Beep();
+
+        [System.Runtime.InteropServices.DispIdAttribute(2)]
+        public virtual extern int Visible
+        {
+            [System.Runtime.InteropServices.DispIdAttribute(2)]
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.InteropServices.DispIdAttribute(2)]
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [System.Runtime.InteropServices.DispIdAttribute(3)]
+        public virtual extern object ActiveDocument
+        {
+            [System.Runtime.InteropServices.DispIdAttribute(3)]
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
+            get;
+        }
     }
 }

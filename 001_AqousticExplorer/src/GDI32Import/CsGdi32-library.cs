@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Security;
 using System.Windows.Forms;
 
@@ -58,5 +59,69 @@ namespace GDI32Import
 		R2_MERGEPEN    = 15,  /* DPo      */
 		R2_WHITE       = 16,  /* 1        */
 		R2_LAST        = 17,
+	}
+	/// <summary>
+	/// Перо и кисть для рисования кривых, курсора глубины и рамки выделения.
+	/// gdi32.dll в Mono нет, поэтому рисование идёт через System.Drawing. В GDI+ нет растровой
+	/// операции XOR: режим XOR рисует те же линии (повторное рисование их не стирает) цветом,
+	/// который XOR даёт на белом фоне, а заливка прямоугольника цветом BrushColor полупрозрачна,
+	/// чтобы данные под выделением были видны.
+	/// </summary>
+	public class GDI32
+	{
+		public int		PenWidth	= 1;
+		public Color	PenColor	= Color.Black;
+		public Color	BrushColor	= Color.White;
+
+		private Graphics	graphics;
+		private Pen			pen;
+		private Point		position;
+
+		public void InitPenAndBrush(Graphics g, bool bXOR)
+		{
+			this.graphics	= g;
+			Color c			= this.PenColor;
+			if (bXOR)
+			{
+				c			= Color.FromArgb(255 - c.R, 255 - c.G, 255 - c.B);
+			}
+			this.pen		= new Pen(c, this.PenWidth);
+		}
+
+		public void MoveTo(int x, int y)
+		{
+			this.position	= new Point(x, y);
+		}
+
+		public void LineTo(int x, int y)
+		{
+			Point p			= new Point(x, y);
+			this.graphics.DrawLine(this.pen, this.position, p);
+			this.position	= p;
+		}
+
+		public void Dispose(Graphics g)
+		{
+			this.pen.Dispose();
+			this.graphics	= null;
+		}
+
+		public void DrawLine(Graphics g, Point p1, Point p2)
+		{
+			this.InitPenAndBrush(g, true);
+			this.MoveTo(p1.X, p1.Y);
+			this.LineTo(p2.X, p2.Y);
+			this.Dispose(g);
+		}
+
+		public void DrawRectangle(Graphics g, Rectangle r)
+		{
+			SolidBrush brush	= new SolidBrush(Color.FromArgb(64, this.BrushColor));
+			g.FillRectangle(brush, r);
+			brush.Dispose();
+			this.InitPenAndBrush(g, true);
+			g.DrawRectangle(this.pen, r.X, r.Y, r.Width - 1, r.Height - 1);
+			this.Dispose(g);
+		}
 	}
 }

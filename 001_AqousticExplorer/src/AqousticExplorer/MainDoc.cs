@@ -1964,11 +1964,9 @@ namespace AqousticExplorer
 				this.t2.Load(opiumdoc, dlg.TName2);
 				this.nameT2			= dlg.TName2;
 			}
-			// dT is computed before EmptyValue is fetched, so its empty cells take the EmptyValue
-			// in effect at this point, not the value fetched below.
-			this.CalculateDT();
-
 			this.EmptyValue			= (float)this.opiumdoc.Empty();
+
+			this.CalculateDT();
 
 			try
 			{
@@ -2219,6 +2217,8 @@ namespace AqousticExplorer
 
 		private void btnCalculate_Click(object sender, System.EventArgs e)
 		{
+			if (selectionStart <= 0 || aqu1 == null)
+				return;
 			this.CalculateT();
 			this.CalculateDT();
 			if (this.ActiveChanel == 1)

@@ -1705,7 +1705,8 @@ namespace AqousticExplorer
 		{
 			ClearTargetpanelVScale();
 
-			switch (e.KeyValue)
+			// KeyCode, not KeyValue: Mono's KeyValue keeps the Ctrl, Alt and Shift bits.
+			switch ((int)e.KeyCode)
 			{
 				case 9: // tab
 					ToogleActivePanel();

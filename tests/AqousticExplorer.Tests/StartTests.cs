@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using OpiumStandIn;
 using Xunit;
 
@@ -7,9 +6,24 @@ namespace AqousticExplorer.Tests
 	public class StartTests
 	{
 		[Fact]
+		public void StartConnectsToOpiumAndTakesItsActiveDocument()
+		{
+			OpiumDocument doc = TestDocument.Open(3);
+			OpiumApplication opium = new OpiumApplication(doc);
+			OpiumStandIn.Program.Register(opium);
+			Ui.Answer();
+			using (MainDoc form = new MainDoc())
+			{
+				Assert.Empty(Ui.Messages);
+				Assert.Same(doc, form.opiumdoc);
+				Assert.Equal(1, opium.Visible);
+			}
+		}
+
+		[Fact]
 		public void WithoutHostTheProgramSaysOpiumMustBeInstalled()
 		{
-			Program.Register(null);
+			OpiumStandIn.Program.Register(null);
 			Ui.Answer();
 			using (MainDoc form = new MainDoc())
 			{
@@ -21,7 +35,7 @@ namespace AqousticExplorer.Tests
 		[Fact]
 		public void WithoutOpenDocumentTheProgramSaysSo()
 		{
-			Program.Register(new OpiumApplication(null));
+			OpiumStandIn.Program.Register(new OpiumApplication(null));
 			Ui.Answer();
 			using (MainDoc form = new MainDoc())
 			{

@@ -53,7 +53,11 @@ namespace AqousticExplorer.Tests
 						f.Close();
 					}
 					else if (queue.Count > 0)
-						queue.Dequeue()(f);
+					{
+						// run after this tick, so that the timer also answers what the action opens
+						Action<Form> action = queue.Dequeue();
+						f.BeginInvoke((Action)(() => action(f)));
+					}
 					else
 						f.Close();
 					return;
@@ -87,6 +91,8 @@ namespace AqousticExplorer.Tests
 				Get<Button>(d, "btnOK").PerformClick();
 			});
 			Item(form, "btnLoad").PerformClick();
+			// the form lays out its scrolled panels as it is shown
+			Application.DoEvents();
 			return form;
 		}
 
@@ -116,6 +122,11 @@ namespace AqousticExplorer.Tests
 		public static float T(MainDoc form, int channel, int row)
 		{
 			return Field<Curve>(form, "t" + channel)[row, 2];
+		}
+
+		public static void Click(Control control)
+		{
+			Raise(control, "OnClick", EventArgs.Empty);
 		}
 
 		static void Raise(Control control, string method, EventArgs args)

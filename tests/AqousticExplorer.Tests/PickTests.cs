@@ -9,36 +9,22 @@ namespace AqousticExplorer.Tests
 		const float T1 = (TestDocument.Arrival1 + 4) * 4;
 		const float T2 = (TestDocument.Arrival2 + 4) * 4;
 
-		static void Select(MainDoc form, int from, int to)
-		{
-			Panel scale = Ui.Get<Panel>(form, "panelVScale");
-			Ui.Mouse(scale, "MouseDown", 5, Ui.Row(from));
-			Ui.Mouse(scale, "MouseMove", 5, Ui.Row(to));
-			Ui.Mouse(scale, "MouseUp", 5, Ui.Row(to));
-		}
-
-		static string Hover(MainDoc form, int row)
-		{
-			Ui.Mouse(Ui.Get<Panel>(form, "panelVScale"), "MouseMove", 5, Ui.Row(row));
-			return Ui.Status(form);
-		}
-
 		[Fact]
 		public void CalculatePicksThePeakOfTheFirstLobeOverTheLevelAndThenDeltaT()
 		{
 			using (MainDoc form = Ui.Loaded())
 			{
-				Select(form, 5, 10);
+				Ui.Select(form, 5, 10);
 				Ui.Key(form, Keys.Enter);
 				Assert.Equal(T1, Ui.T(form, 1, 5));
 				Assert.Equal(T1, Ui.T(form, 1, 10));
 				Assert.Equal(TestDocument.Empty, Ui.T(form, 1, 11));
-				Assert.EndsWith("Т2 = нет dT = нет", Hover(form, 7));
+				Assert.EndsWith("Т2 = нет dT = нет", Ui.Hover(form, 7));
 
 				Ui.Key(form, Keys.Tab);
 				Ui.Item(form, "btnCalculate").PerformClick();
 				Assert.Equal(T2, Ui.T(form, 2, 7));
-				Assert.Equal("(7) Глубина: 1000.6 м. Т1 = 416.0 мкс Т2 = 516.0 мкс dT = 250.0", Hover(form, 7));
+				Assert.Equal("(7) Глубина: 1000.6 м. Т1 = 416.0 мкс Т2 = 516.0 мкс dT = 250.0", Ui.Hover(form, 7));
 			}
 		}
 
@@ -65,7 +51,7 @@ namespace AqousticExplorer.Tests
 				Ui.Mouse(hscale, "MouseUp", 110, 5);
 				Assert.Equal("Готово", Ui.Status(form));
 
-				Select(form, 1, 3);
+				Ui.Select(form, 1, 3);
 				Ui.Key(form, Keys.Enter);
 				// the lobe one period (16 samples) later
 				Assert.Equal(T1 + 16 * 4, Ui.T(form, 1, 2));
@@ -83,7 +69,7 @@ namespace AqousticExplorer.Tests
 				Ui.KeyDown(form, Keys.Control | Keys.Right);
 				Assert.False(timer.Enabled);
 
-				Select(form, 1, 3);
+				Ui.Select(form, 1, 3);
 				Ui.KeyDown(form, Keys.Control | Keys.Right);
 				Ui.Pump(() => label.Text.StartsWith("Уровень дискриминации = 102"));
 				Ui.KeyUp(form, Keys.Control | Keys.Right);
@@ -126,7 +112,7 @@ namespace AqousticExplorer.Tests
 			{
 				Ui.Shortcut(form, Keys.Control | Keys.A);
 				Ui.Key(form, Keys.Enter);
-				Select(form, 5, 10);
+				Ui.Select(form, 5, 10);
 				Ui.Key(form, Keys.Delete);
 				Assert.Equal(TestDocument.Empty, Ui.T(form, 1, 5));
 				Assert.Equal(TestDocument.Empty, Ui.T(form, 1, 10));
@@ -171,9 +157,7 @@ namespace AqousticExplorer.Tests
 		{
 			using (MainDoc form = Ui.Loaded(curve: true))
 			{
-				Panel scale = Ui.Get<Panel>(form, "panelVScale");
-				Ui.Mouse(scale, "MouseDown", 5, Ui.Row(3));
-				Ui.Mouse(scale, "MouseUp", 5, Ui.Row(3));
+				Ui.Select(form, 3, 3);
 				Panel trace = Ui.Get<Panel>(form, "panel1Wave");
 				Ui.Mouse(trace, "MouseMove", 100, 10);
 				Assert.Equal(Cursors.VSplit, trace.Cursor);

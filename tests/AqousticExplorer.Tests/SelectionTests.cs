@@ -11,10 +11,7 @@ namespace AqousticExplorer.Tests
 		{
 			using (MainDoc form = Ui.Loaded())
 			{
-				Panel scale = Ui.Get<Panel>(form, "panelVScale");
-				Ui.Mouse(scale, "MouseDown", 5, Ui.Row(5));
-				Ui.Mouse(scale, "MouseMove", 5, Ui.Row(10));
-				Ui.Mouse(scale, "MouseUp", 5, Ui.Row(10));
+				Ui.Select(form, 5, 10);
 
 				OpiumDocument doc = (OpiumDocument)form.opiumdoc;
 				Assert.Equal(5, form.selectionStart);
@@ -32,9 +29,8 @@ namespace AqousticExplorer.Tests
 		{
 			using (MainDoc form = Ui.Loaded())
 			{
+				Ui.Select(form, 7, 7);
 				Panel scale = Ui.Get<Panel>(form, "panelVScale");
-				Ui.Mouse(scale, "MouseDown", 5, Ui.Row(7));
-				Ui.Mouse(scale, "MouseUp", 5, Ui.Row(7));
 				Assert.Equal(6, form.selectionStart);
 				Assert.Equal(8, form.selectionStop);
 				Assert.Equal(7, Ui.Field<int>(form, "ActiveDepthIndex"));
@@ -66,12 +62,10 @@ namespace AqousticExplorer.Tests
 		{
 			using (MainDoc form = Ui.Loaded(curve: true))
 			{
-				Panel scale = Ui.Get<Panel>(form, "panelVScale");
-				Ui.Mouse(scale, "MouseMove", 5, Ui.Row(3));
-				Assert.Equal("(3) Глубина: 1000.2 м. Т1 = 400.0 мкс Т2 = нет dT = нет", Ui.Status(form));
+				Assert.Equal("(3) Глубина: 1000.2 м. Т1 = 400.0 мкс Т2 = нет dT = нет", Ui.Hover(form, 3));
 				Assert.Equal(3, Ui.Field<int>(form, "ActiveDepthIndex"));
 
-				Ui.Mouse(scale, "MouseLeave", 0, 0);
+				Ui.Mouse(Ui.Get<Panel>(form, "panelVScale"), "MouseLeave", 0, 0);
 				Assert.Equal("Готово", Ui.Status(form));
 			}
 		}

@@ -151,6 +151,27 @@ namespace AqousticExplorer.Tests
 			return (row - 1) * 3 + 1;
 		}
 
+		/// <summary>
+		/// Drag on the depth scale from one row to another; a click when they are the same.
+		/// </summary>
+		public static void Select(MainDoc form, int from, int to)
+		{
+			Panel scale = Get<Panel>(form, "panelVScale");
+			Mouse(scale, "MouseDown", 5, Row(from));
+			if (to != from)
+				Mouse(scale, "MouseMove", 5, Row(to));
+			Mouse(scale, "MouseUp", 5, Row(to));
+		}
+
+		/// <summary>
+		/// The status bar with the mouse over a row of the depth scale.
+		/// </summary>
+		public static string Hover(MainDoc form, int row)
+		{
+			Mouse(Get<Panel>(form, "panelVScale"), "MouseMove", 5, Row(row));
+			return Status(form);
+		}
+
 		public static void KeyDown(MainDoc form, Keys keys)
 		{
 			Raise(form, "OnKeyDown", new KeyEventArgs(keys));

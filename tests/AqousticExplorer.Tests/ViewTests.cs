@@ -15,20 +15,12 @@ namespace AqousticExplorer.Tests
 			Ui.Key(form, Keys.Enter);
 		}
 
-		static string Hover(MainDoc form, int row)
-		{
-			Ui.Mouse(Ui.Get<Panel>(form, "panelVScale"), "MouseMove", 5, Ui.Row(row));
-			return Ui.Status(form);
-		}
-
 		[Fact]
 		public void TraceZoomButtonsScaleTheTraceOfTheActiveDepth()
 		{
 			using (MainDoc form = Ui.Loaded())
 			{
-				Panel scale = Ui.Get<Panel>(form, "panelVScale");
-				Ui.Mouse(scale, "MouseDown", 5, Ui.Row(4));
-				Ui.Mouse(scale, "MouseUp", 5, Ui.Row(4));
+				Ui.Select(form, 4, 4);
 				PictureBox zoomIn = Ui.Get<PictureBox>(form, "btnTrassa1ZoomIn");
 				Assert.True(zoomIn.Visible);
 				Ui.Mouse(zoomIn, "MouseDown", 5, 5);
@@ -96,7 +88,7 @@ namespace AqousticExplorer.Tests
 			using (MainDoc form = Ui.Loaded())
 			{
 				CalculateBothChannels(form);
-				Assert.EndsWith("dT = 250.0", Hover(form, 3));
+				Assert.EndsWith("dT = 250.0", Ui.Hover(form, 3));
 				Ui.Answer(d =>
 				{
 					Ui.Get<NumericUpDown>(d, "numBase").Value = 0.5m;
@@ -104,7 +96,7 @@ namespace AqousticExplorer.Tests
 				});
 				Ui.Shortcut(form, Keys.Control | Keys.D);
 				Assert.Equal(4, form.Discret);
-				Assert.EndsWith("dT = 200.0", Hover(form, 4));
+				Assert.EndsWith("dT = 200.0", Ui.Hover(form, 4));
 			}
 		}
 

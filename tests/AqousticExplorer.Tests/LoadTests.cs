@@ -65,21 +65,33 @@ namespace AqousticExplorer.Tests
 					Ui.Get<ComboBox>(d, "lstTName1").SelectedIndex = 1;
 					Ui.Get<Button>(d, "btnOK").PerformClick();
 				});
-				Exception e = Assert.Throws<Exception>(() => Ui.Item(form, "btnLoad").PerformClick());
-				Assert.Equal("Длина кривой не совпадает с длиной АКШ. Проверьте имя кривой.", e.Message);
+				Ui.Item(form, "btnLoad").PerformClick();
+				Assert.Equal(new[] { "Длина кривой не совпадает с длиной АКШ. Проверьте имя кривой." }, Ui.Messages);
+				Assert.True(form.Visible);
 			}
 		}
 
 		[Fact]
 		public void WithoutDiscretParameterLoadWarnsAndTakesFourMicroseconds()
 		{
-			using (MainDoc form = Ui.Start(TestDocument.Open(5, discret: false)))
+			using (MainDoc form = Ui.Start(TestDocument.Open(5, discret: 0)))
 			{
 				Ui.Answer(d => Ui.Get<Button>(d, "btnOK").PerformClick());
 				Ui.Item(form, "btnLoad").PerformClick();
 				Assert.Single(Ui.Messages);
 				Assert.StartsWith("Не удалось получить значение параметра\n'Дискретно'", Ui.Messages[0]);
 				Assert.Equal(4, form.Discret);
+			}
+		}
+
+		[Fact]
+		public void DiscretIsReadBeforeTheImagesAreBuilt()
+		{
+			using (MainDoc form = Ui.Start(TestDocument.Open(5, discret: 2)))
+			{
+				Ui.Answer(d => Ui.Get<Button>(d, "btnOK").PerformClick());
+				Ui.Item(form, "btnLoad").PerformClick();
+				Assert.Equal(1600 / 2 + 1, Ui.Field<Bitmap[]>(form, "b1")[0].Width);
 			}
 		}
 	}

@@ -17,18 +17,20 @@ namespace AqousticExplorer.Tests
 		}
 
 		[Fact]
-		public void LocalMaximumIsTheCentreOfTheBracketedFlatTopOrElseTheStart()
+		public void LocalMaximumIsTheCentreOfTheBracketedTopOrElseTheStart()
 		{
 			using (MainDoc form = Ui.Start(TestDocument.Open(3)))
 			{
-				// columns 2..12; the flat top spans columns 5..9 between minima at 3 and 11
-				Array aqu = Trace(5, 0, 1, 4, 4, 4, 4, 4, 2, 0, 3);
+				// columns 2..16; the flat top spans columns 5..9 between minima at 3 and 11, the
+				// pointed peak at 13 lies between minima at 11 and 15
+				Array aqu = Trace(5, 0, 1, 4, 4, 4, 4, 4, 2, 0, 3, 7, 2, 0, 1);
 				Assert.Equal(7, form.aquLocalMaxIndex(aqu, 1, 4));
 				Assert.Equal(7, form.aquLocalMaxIndex(aqu, 1, 10));
+				Assert.Equal(13, form.aquLocalMaxIndex(aqu, 1, 12));
 				// rising to the end: no minimum after the start
 				Assert.Equal(6, form.aquLocalMaxIndex(Trace(0, 1, 2, 3, 4, 5, 6), 1, 6));
 				Assert.Equal(2, form.aquLocalMaxIndex(aqu, 1, 2));
-				Assert.Equal(12, form.aquLocalMaxIndex(aqu, 1, 12));
+				Assert.Equal(16, form.aquLocalMaxIndex(aqu, 1, 16));
 			}
 		}
 

@@ -209,7 +209,7 @@ namespace AqousticExplorer.Tests
 	}
 
 	/// <summary>
-	/// Documents for the stand-in: two wave channels of 402 samples at 4 µs whose first arrival
+	/// Documents for the stand-in: two wave channels of 1608 µs (402 samples at 4 µs) whose first arrival
 	/// (sample Arrival1, Arrival2) opens a lobe with a flat top from +2 to +6 samples, so a pick
 	/// lands on sample +4; curve T1P (400 µs, every fifth value empty), curve GK of 2 rows.
 	/// </summary>
@@ -236,18 +236,18 @@ namespace AqousticExplorer.Tests
 			return 300 * Math.Max(-1, Math.Min(1, 2 * Math.Sin(2 * Math.PI * fromArrival / 16)));
 		}
 
-		public static OpiumDocument Open(int rows, bool waves = true, bool discret = true)
+		public static OpiumDocument Open(int rows, bool waves = true, int discret = 4)
 		{
 			StringBuilder text = new StringBuilder("EMPTY -999.25\n");
 			foreach (int arrival in waves ? new[] { Arrival1, Arrival2 } : new int[0])
 			{
 				text.Append("ACS Акустика" + (arrival == Arrival1 ? 1 : 2) + "\n");
-				if (discret)
-					text.Append("PRM Дискретно 4\n");
+				if (discret > 0)
+					text.Append("PRM Дискретно " + discret + "\n");
 				for (int row = 1; row <= rows; row++)
 				{
 					text.Append(DepthText(row));
-					for (int k = 0; k < 402; k++)
+					for (int k = 0; k < 1608 / (discret > 0 ? discret : 4); k++)
 						text.Append(' ').Append(Sample(k - arrival).ToString("0.0", CultureInfo.InvariantCulture));
 					text.Append('\n');
 				}

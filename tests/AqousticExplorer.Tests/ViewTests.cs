@@ -57,6 +57,15 @@ namespace AqousticExplorer.Tests
 				// the flat top of the first lobe, 300, is over the range's stop and takes its colour
 				Assert.Equal(Color.Blue.ToArgb(), image.GetPixel(TestDocument.Arrival1 + 4 - 100 / 4, 0).ToArgb());
 				Assert.Equal(100 / 4 + 1, Ui.Field<int>(form, "timeTrimLine1"));
+
+				// the trim line is drawn at x 1 now: a drag from there moves it, and it stays in view
+				Panel hscale = Ui.Get<Panel>(form, "panelHScale1");
+				Ui.Mouse(hscale, "MouseDown", 1, 5);
+				Ui.Mouse(hscale, "MouseMove", 11, 5);
+				Assert.Equal("Отсечение = 144 мкс", Ui.Status(form));
+				Ui.Mouse(hscale, "MouseMove", -4, 5);
+				Ui.Mouse(hscale, "MouseUp", -4, 5);
+				Assert.Equal(100 / 4, Ui.Field<int>(form, "timeTrimLine1"));
 			}
 		}
 

@@ -188,22 +188,21 @@ namespace AqousticExplorer
 					float valCur= (float)aqu.GetValue(idxDepth, i);
 					// A rising edge into a plateau starts the peak. The falling edge below ends
 					// it, but only after a start was seen, so a plateau yields its first and last
-					// sample.
+					// sample, and a pointed peak is both.
 					if (valCur > valC0 && valCur >= valC1)
 					{
 						idxMaxBeg	= i;
 					}
-					else
-						if (valCur >= valC0 && valCur > valC1 && idxMaxBeg > 0)
-						{
-							idxMaxEnd = i;
-						}
+					if (valCur >= valC0 && valCur > valC1 && idxMaxBeg > 0)
+					{
+						idxMaxEnd = i;
+					}
 					i++;
 				}
 				if (idxMaxBeg > 0 && idxMaxEnd > 0)
 				{
-					// The centre of a flat top. Example: a plateau from 10 to 14 gives 12. If only
-					// a start was found, idxStartSearch is kept.
+					// The centre of a flat top. Example: a plateau from 10 to 14 gives 12; a
+					// pointed peak gives itself.
 					idxMax = (idxMaxBeg + idxMaxEnd)/2;
 				}
 			}
@@ -1926,12 +1925,22 @@ namespace AqousticExplorer
 			this.chName1				= dlg.ChName1;
 			this.chName2				= dlg.ChName2;
 
+			try
+			{
+				this.Discret			= (int)this.opiumdoc.PRMACSGet(chName1, "Дискретно");
+			}
+			catch (System.Exception)
+			{
+                System.Windows.Forms.MessageBox.Show("Не удалось получить значение параметра\n'Дискретно' (Дискретность записи данных) из '" + this.chName1 + "'\n\nБудет использовано значение 4 мкс.\n\n"
+														+ "После закрытия этого окна используйте (Ctrl+D) для ввода\nнового значения дискретности записи, если это необходимо."
+                                                        , "Предупреждение", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+				this.Discret			= 4;
+			}
+
 			lblLoad.Visible			= true;
 			lblLoad.Text			= "Загрузка '" + this.chName1 + "'...";
 			progressLoad.Visible	= true;
 			this.toolStrip1.Update();
-			// The data is loaded before Discret is read from the document. The bitmaps are
-			// therefore built with the previous Discret; mnuViewOptionWave rebuilds them.
 			this.aqu1				= (Array)this.opiumdoc.ACSGet(chName1);
 			this.BuildBMPArray(ref b1, aqu1, SegmentLength);
 			lblLoad.Visible			= false;
@@ -1953,33 +1962,29 @@ namespace AqousticExplorer
 			this.panel2.AutoScroll			= true;
 			this.Cursor				= System.Windows.Forms.Cursors.Default;
 
-			this.t1					= new Curve(panel1, aqu1, this);
-			if (dlg.TName1 != "")
+			try
 			{
-				this.t1.Load(opiumdoc, dlg.TName1);
-				this.nameT1			= dlg.TName1;
+				this.t1					= new Curve(panel1, aqu1, this);
+				if (dlg.TName1 != "")
+				{
+					this.t1.Load(opiumdoc, dlg.TName1);
+					this.nameT1			= dlg.TName1;
+				}
+				this.t2					= new Curve(panel2, aqu2, this);
+				if (dlg.TName2 != "")
+				{
+					this.t2.Load(opiumdoc, dlg.TName2);
+					this.nameT2			= dlg.TName2;
+				}
 			}
-			this.t2					= new Curve(panel2, aqu2, this);
-			if (dlg.TName2 != "")
+			catch (System.Exception except)
 			{
-				this.t2.Load(opiumdoc, dlg.TName2);
-				this.nameT2			= dlg.TName2;
+                MessageBox.Show(except.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
 			}
 			this.EmptyValue			= (float)this.opiumdoc.Empty();
 
 			this.CalculateDT();
-
-			try
-			{
-				this.Discret			= (int)this.opiumdoc.PRMACSGet(chName1, "Дискретно");
-			}
-			catch (System.Exception)
-			{
-                System.Windows.Forms.MessageBox.Show("Не удалось получить значение параметра\n'Дискретно' (Дискретность записи данных) из '" + this.chName1 + "'\n\nБудет использовано значение 4 мкс.\n\n"
-														+ "После закрытия этого окна используйте (Ctrl+D) для ввода\nнового значения дискретности записи, если это необходимо."
-                                                        , "Предупреждение", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
-				this.Discret			= 4;
-			}
 
 			// The scale panels get no scrollbars of their own. Their AutoScrollMinSize only allows
 			// AutoScrollPosition to be set from panel1 and panel2.
@@ -2234,7 +2239,7 @@ namespace AqousticExplorer
 
 		private void panelHScale1_MouseMove(object sender, MouseEventArgs e)
 		{
-			int x			= e.X - panelHScale1.AutoScrollPosition.X;
+			int x			= e.X - panelHScale1.AutoScrollPosition.X + timeStart/Discret;
 			
 			if (bDragging > 0)
 			{
@@ -2269,7 +2274,7 @@ namespace AqousticExplorer
 				this.Invalidate(false);
 			}
 			int         x;
-			x           = e.X - panelHScale1.AutoScrollPosition.X;
+			x           = e.X - panelHScale1.AutoScrollPosition.X + timeStart/Discret;
 			if (x >= this.timeTrimLine1 - 1 && x <= this.timeTrimLine1+1)
 			{
 				this.bDragging		= 1;
@@ -2280,13 +2285,13 @@ namespace AqousticExplorer
 		private void panelHScale1_MouseUp(object sender, MouseEventArgs e)
 		{
 			bDragging	= 0;
-			if (this.timeTrimLine1 < -panelHScale1.AutoScrollPosition.X)
+			if (this.timeTrimLine1 < -panelHScale1.AutoScrollPosition.X + timeStart/Discret)
 			{
-				this.timeTrimLine1 = -panelHScale1.AutoScrollPosition.X;
+				this.timeTrimLine1 = -panelHScale1.AutoScrollPosition.X + timeStart/Discret;
 			}
-			if (this.timeTrimLine1 > -panelHScale1.AutoScrollPosition.X + panelHScale1.Width -1)
+			if (this.timeTrimLine1 > -panelHScale1.AutoScrollPosition.X + panelHScale1.Width -1 + timeStart/Discret)
 			{
-				this.timeTrimLine1 = -panelHScale1.AutoScrollPosition.X + panelHScale1.Width -1;
+				this.timeTrimLine1 = -panelHScale1.AutoScrollPosition.X + panelHScale1.Width -1 + timeStart/Discret;
 			}
 			lblStatusInfo.Text	= "Готово";
 			this.panelHScale1.Invalidate();
@@ -2294,7 +2299,7 @@ namespace AqousticExplorer
 
 		private void panelHScale2_MouseMove(object sender, MouseEventArgs e)
 		{
-			int x			= e.X - panelHScale2.AutoScrollPosition.X;
+			int x			= e.X - panelHScale2.AutoScrollPosition.X + timeStart/Discret;
 			if (bDragging > 0)
 			{
 				timeTrimLine2	-= this.ptMousePrev.X - e.Location.X;
@@ -2328,7 +2333,7 @@ namespace AqousticExplorer
 				this.Invalidate(false);
 			}
 			int         x;
-			x           = e.X - panelHScale2.AutoScrollPosition.X;
+			x           = e.X - panelHScale2.AutoScrollPosition.X + timeStart/Discret;
 			if (x >= this.timeTrimLine2 - 1 && x <= this.timeTrimLine2+1)
 			{
 				this.bDragging		= 1;
@@ -2339,13 +2344,13 @@ namespace AqousticExplorer
 		private void panelHScale2_MouseUp(object sender, MouseEventArgs e)
 		{
 			bDragging	= 0;
-			if (this.timeTrimLine2 < -panelHScale2.AutoScrollPosition.X)
+			if (this.timeTrimLine2 < -panelHScale2.AutoScrollPosition.X + timeStart/Discret)
 			{
-				this.timeTrimLine2 = -panelHScale2.AutoScrollPosition.X;
+				this.timeTrimLine2 = -panelHScale2.AutoScrollPosition.X + timeStart/Discret;
 			}
-			if (this.timeTrimLine2 > -panelHScale2.AutoScrollPosition.X + panelHScale2.Width -1)
+			if (this.timeTrimLine2 > -panelHScale2.AutoScrollPosition.X + panelHScale2.Width -1 + timeStart/Discret)
 			{
-				this.timeTrimLine2 = -panelHScale2.AutoScrollPosition.X + panelHScale2.Width -1;
+				this.timeTrimLine2 = -panelHScale2.AutoScrollPosition.X + panelHScale2.Width -1 + timeStart/Discret;
 			}
 			lblStatusInfo.Text	= "Готово";
 			panelHScale2.Invalidate();

@@ -37,6 +37,8 @@ namespace OpiumStandIn
 		public static int Main(string[] args)
 		{
 			Register(new OpiumApplication(args.Length > 0 ? OpiumDocument.Open(args[0]) : null));
+			// Программа работает в своей папке, как при запуске ярлыком Windows: там ее справка.
+			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
 			int code = AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AqousticExplorer.exe"));
 			// Mono 6.8 падает при выходе, пока жив прокси ApplicationClass.
 			GC.Collect();

@@ -1,4 +1,7 @@
+using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -26,13 +29,24 @@ namespace AqousticExplorer.Tests
 		}
 
 		[Fact]
-		public void HelpOpensTheHelpFileThatLiesBesideTheProgram()
+		public void HelpStartsTheViewerWithTheHelpFileFromTheProgramsFolder()
 		{
+			// the viewer records the name it was asked for and the directory it was started in
+			string viewer = Path.GetTempFileName(), record = viewer + ".txt";
+			File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > " + record + ".part\npwd >> " + record + ".part\nmv " + record + ".part " + record + "\n");
+			Process.Start("chmod", "+x " + viewer).WaitForExit();
+			Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
 			using (MainDoc form = Ui.Start(TestDocument.Open(3)))
 			{
 				Ui.Item(form, "mnuHelpGeneral").PerformClick();
-				Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(new System.Uri(typeof(MainDoc).Assembly.CodeBase).LocalPath), "AcousticExplorer.chm")));
+				for (int i = 0; i < 50 && !File.Exists(record); i++)
+					Thread.Sleep(100);
+				string[] lines = File.ReadAllLines(record);
+				Assert.Equal("AcousticExplorer.chm", lines[0]);
+				Assert.True(File.Exists(Path.Combine(lines[1], lines[0])));
 			}
+			File.Delete(viewer);
+			File.Delete(record);
 		}
 	}
 }

@@ -116,19 +116,27 @@ namespace AqousticExplorer.Tests
 			{
 				Panel panel1 = Ui.Get<Panel>(form, "panel1");
 				Panel panel2 = Ui.Get<Panel>(form, "panel2");
+				ScrollFollowPanel scale = Ui.Field<ScrollFollowPanel>(form, "panelVScale");
+				ScrollFollowPanel deltaT = Ui.Field<ScrollFollowPanel>(form, "panel3");
 				Timer timer = Ui.Field<Timer>(form, "timerScroll");
 
 				Ui.Mouse(form, "MouseWheel", 100, 100, MouseButtons.None, -120);
 				Ui.Pump(() => !timer.Enabled);
 				Assert.Equal(-15 * 21, panel1.AutoScrollPosition.Y);
 				Assert.Equal(-15 * 21, panel2.AutoScrollPosition.Y);
+				Assert.Equal(panel1.AutoScrollPosition.Y, scale.AutoScrollPosition.Y);
+				Assert.Equal(panel1.AutoScrollPosition.Y, deltaT.AutoScrollPosition.Y);
+				// the depth scale's top row is now row 106
+				Assert.StartsWith("(106) Глубина: 1010.5 м.", Ui.Hover(form, 1));
 
 				Ui.Key(form, Keys.End);
 				Assert.True(panel1.AutoScrollPosition.Y < -15 * 21);
 				Assert.Equal(panel1.AutoScrollPosition.Y, panel2.AutoScrollPosition.Y);
+				Assert.Equal(scale.AutoScrollPosition.Y, deltaT.AutoScrollPosition.Y);
 				Ui.Key(form, Keys.Home);
 				Assert.Equal(0, panel1.AutoScrollPosition.Y);
 				Assert.Equal(0, panel2.AutoScrollPosition.Y);
+				Assert.Equal(0, deltaT.AutoScrollPosition.Y);
 
 				Ui.Key(form, Keys.Tab);
 				Assert.Equal(2, Ui.Field<int>(form, "ActiveChanel"));

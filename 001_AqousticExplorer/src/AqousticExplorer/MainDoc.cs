@@ -85,9 +85,9 @@ namespace AqousticExplorer
 		private ToolStripProgressBar progressLoad;
 		private ToolStripLabel lblLoad;
 		private ToolStripSeparator toolStripSeparator3;
-		private Panel panelHScale1;
-		private Panel panelHScale2;
-		private Panel panelVScale;
+		private ScrollFollowPanel panelHScale1;
+		private ScrollFollowPanel panelHScale2;
+		private ScrollFollowPanel panelVScale;
 		private Timer timerScroll;
 		private ToolStripDropDownButton btnOptions;
 		private ToolStripMenuItem mnuViewOptionWave;
@@ -103,7 +103,7 @@ namespace AqousticExplorer
 		private Label lblDiscriminationLevel2;
 		private ToolStripMenuItem обработкаToolStripMenuItem;
 		private ToolStripMenuItem mnuFilterMedian;
-		private Panel panel3;
+		private ScrollFollowPanel panel3;
 		private ToolStripDropDownButton btnHelp;
 		private ToolStripMenuItem mnuHelpAbout;
 		private ToolStripMenuItem mnuHelpGeneral;
@@ -113,8 +113,8 @@ namespace AqousticExplorer
 		private ToolStripMenuItem mnuViewOptionDT;
 		private ToolStripButton btnCalculate;
 		private ToolStripButton btnFilter;
-		private Panel panel1Wave;
-		private Panel panel2Wave;
+		private ScrollFollowPanel panel1Wave;
+		private ScrollFollowPanel panel2Wave;
         private System.Windows.Forms.PictureBox btnTrassa1ZoomIn;
         private System.Windows.Forms.PictureBox btnTrassa1ZoomOut;
         private System.Windows.Forms.PictureBox btnTrassa2ZoomIn;
@@ -287,9 +287,9 @@ namespace AqousticExplorer
             this.mnuSelectClear = new System.Windows.Forms.ToolStripMenuItem();
             this.обработкаToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuFilterMedian = new System.Windows.Forms.ToolStripMenuItem();
-            this.panelHScale1 = new System.Windows.Forms.Panel();
-            this.panelHScale2 = new System.Windows.Forms.Panel();
-            this.panelVScale = new System.Windows.Forms.Panel();
+            this.panelHScale1 = new AqousticExplorer.ScrollFollowPanel();
+            this.panelHScale2 = new AqousticExplorer.ScrollFollowPanel();
+            this.panelVScale = new AqousticExplorer.ScrollFollowPanel();
             this.timerScroll = new System.Windows.Forms.Timer(this.components);
             this.satusBar = new System.Windows.Forms.StatusStrip();
             this.lblStatusInfo = new System.Windows.Forms.ToolStripStatusLabel();
@@ -297,12 +297,12 @@ namespace AqousticExplorer
             this.timerDiscriminationLevel = new System.Windows.Forms.Timer(this.components);
             this.lblDiscriminationLevel1 = new System.Windows.Forms.Label();
             this.lblDiscriminationLevel2 = new System.Windows.Forms.Label();
-            this.panel3 = new System.Windows.Forms.Panel();
+            this.panel3 = new AqousticExplorer.ScrollFollowPanel();
             this.lbldTL = new System.Windows.Forms.Label();
             this.lbldTR = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
-            this.panel1Wave = new System.Windows.Forms.Panel();
-            this.panel2Wave = new System.Windows.Forms.Panel();
+            this.panel1Wave = new AqousticExplorer.ScrollFollowPanel();
+            this.panel2Wave = new AqousticExplorer.ScrollFollowPanel();
             this.btnTrassa1ZoomIn = new System.Windows.Forms.PictureBox();
             this.btnTrassa1ZoomOut = new System.Windows.Forms.PictureBox();
             this.btnTrassa2ZoomIn = new System.Windows.Forms.PictureBox();
@@ -1727,6 +1727,7 @@ namespace AqousticExplorer
 					this.panel2.AutoScrollPosition	= new Point(-panel2.AutoScrollPosition.X, 0);
 
 					this.panelVScale.AutoScrollPosition	= new Point(0, 0);
+					this.panel3.AutoScrollPosition		= new Point(0, 0);
 					break;
 				case 35: // end
 					if (this.aqu1 == null || this.aqu2 == null)
@@ -1735,6 +1736,7 @@ namespace AqousticExplorer
 					this.panel1.AutoScrollPosition	= new Point(-panel1.AutoScrollPosition.X, aqu1.GetUpperBound(0) * 3);
 					this.panel2.AutoScrollPosition	= new Point(-panel2.AutoScrollPosition.X, aqu2.GetUpperBound(0) * 3);
 					this.panelVScale.AutoScrollPosition	= new Point(0, aqu1.GetUpperBound(0) * 3);
+					this.panel3.AutoScrollPosition		= new Point(0, aqu1.GetUpperBound(0) * 3);
 					break;
 				case 34: // pageDn
 					// A page is the visible height rounded down to whole 3-px rows, less one row,

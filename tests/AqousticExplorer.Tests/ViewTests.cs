@@ -132,7 +132,8 @@ namespace AqousticExplorer.Tests
 				Ui.Key(form, Keys.End);
 				Assert.True(panel1.AutoScrollPosition.Y < -15 * 21);
 				Assert.Equal(panel1.AutoScrollPosition.Y, panel2.AutoScrollPosition.Y);
-				Assert.Equal(scale.AutoScrollPosition.Y, deltaT.AutoScrollPosition.Y);
+				Assert.Equal(panel1.AutoScrollPosition.Y, scale.AutoScrollPosition.Y);
+				Assert.Equal(panel1.AutoScrollPosition.Y, deltaT.AutoScrollPosition.Y);
 				Ui.Key(form, Keys.Home);
 				Assert.Equal(0, panel1.AutoScrollPosition.Y);
 				Assert.Equal(0, panel2.AutoScrollPosition.Y);

@@ -1735,8 +1735,8 @@ namespace AqousticExplorer
 
 					this.panel1.AutoScrollPosition	= new Point(-panel1.AutoScrollPosition.X, aqu1.GetUpperBound(0) * 3);
 					this.panel2.AutoScrollPosition	= new Point(-panel2.AutoScrollPosition.X, aqu2.GetUpperBound(0) * 3);
-					this.panelVScale.AutoScrollPosition	= new Point(0, aqu1.GetUpperBound(0) * 3);
-					this.panel3.AutoScrollPosition		= new Point(0, aqu1.GetUpperBound(0) * 3);
+					this.panelVScale.AutoScrollPosition	= new Point(0, -panel1.AutoScrollPosition.Y);
+					this.panel3.AutoScrollPosition		= new Point(0, -panel1.AutoScrollPosition.Y);
 					break;
 				case 34: // pageDn
 					// A page is the visible height rounded down to whole 3-px rows, less one row,

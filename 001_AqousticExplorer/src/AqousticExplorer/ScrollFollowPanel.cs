@@ -1,7 +1,6 @@
 // Панель шкалы или трассы, которая следует за прокруткой волнового поля (panel1, panel2) без своих
 // полос прокрутки. .NET двигает AutoScrollPosition такой панели, а Mono - только панели с видимой
 // полосой прокрутки, поэтому здесь панель хранит смещение сама.
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -12,8 +11,8 @@ namespace AqousticExplorer
 		private Point offset;
 
 		/// <summary>
-		/// Как у ScrollableControl: задается положительными значениями, читается отрицательными;
-		/// ограничено 0 ... AutoScrollMinSize - ClientSize по каждой оси.
+		/// Как у ScrollableControl: задается положительными значениями, читается отрицательными.
+		/// Смещение хранится как задано, без ограничения: его берут из положения panel1, panel2.
 		/// </summary>
 		public new Point AutoScrollPosition
 		{
@@ -23,8 +22,7 @@ namespace AqousticExplorer
 			}
 			set
 			{
-				this.offset = new Point(Math.Max(0, Math.Min(value.X, this.AutoScrollMinSize.Width - this.ClientSize.Width)),
-					Math.Max(0, Math.Min(value.Y, this.AutoScrollMinSize.Height - this.ClientSize.Height)));
+				this.offset = value;
 				// .NET двигает и саму панель: так смещение видят и чтения через ScrollableControl.
 				base.AutoScrollPosition = value;
 				this.Invalidate();

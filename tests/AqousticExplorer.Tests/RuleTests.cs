@@ -54,6 +54,8 @@ namespace AqousticExplorer.Tests
 			Assert.Equal(red.ToArgb(), c.CalcRainbow(0, red, 100, blue, -50).ToArgb());
 			Assert.Equal(blue.ToArgb(), c.CalcRainbow(0, red, 100, blue, 150).ToArgb());
 			Assert.Equal(Color.FromArgb(0, 255, 0).ToArgb(), c.CalcRainbow(0, red, 100, blue, 50).ToArgb());
+			// from white to red only the saturation grows: half way is a pale red
+			Assert.Equal(Color.FromArgb(223, 159, 159).ToArgb(), c.CalcRainbow(0, Color.White, 100, red, 50).ToArgb());
 		}
 
 		[Fact]

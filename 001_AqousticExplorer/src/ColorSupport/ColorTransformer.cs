@@ -15,6 +15,9 @@ namespace ColorSupport
 
 			RGBtoHLS(cStart.R, cStart.G, cStart.B, out h_start, out l_start, out s_start);
 			RGBtoHLS(cStop.R, cStop.G, cStop.B, out h_stop, out l_stop, out s_stop);
+			// A gray (hue -1) takes the other colour's hue, so the way to it only fades.
+			if (h_start < 0) h_start = h_stop;
+			if (h_stop < 0) h_stop = h_start;
 
 			double h, s, l;
 			// Maps val linearly from [fStart, fStop] onto the start and stop colours; val is

@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using OpiumStandIn;
 using Xunit;
 
@@ -42,6 +43,23 @@ namespace AqousticExplorer.Tests
 				Assert.Equal(new[] { "В ОПИУМе не открыт ни один документ!" }, Ui.Messages);
 				Assert.Null(form.opiumdoc);
 			}
+
+			// the program ends on that message: a window it left open is closed after a second
+			bool left = false;
+			Timer close = new Timer { Interval = 1000 };
+			close.Tick += (s, e) =>
+			{
+				close.Stop();
+				left = Application.OpenForms.Count > 0;
+				if (left)
+					Application.OpenForms[0].Close();
+			};
+			close.Start();
+			Ui.Answer();
+			typeof(MainDoc).Assembly.EntryPoint.Invoke(null, null);
+			close.Dispose();
+			Assert.Equal(new[] { "В ОПИУМе не открыт ни один документ!" }, Ui.Messages);
+			Assert.False(left);
 		}
 	}
 }

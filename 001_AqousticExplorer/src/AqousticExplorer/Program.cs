@@ -11,7 +11,10 @@ namespace AqousticExplorer
 		[STAThread]
 		static void Main()
 		{
-			Application.Run(new MainDoc());
+			MainDoc form = new MainDoc();
+			// без ОПИУМа или его документа программа завершается на сообщении конструктора
+			if (form.opiumdoc != null)
+				Application.Run(form);
 		}
 	}
 }

@@ -43,6 +43,14 @@ namespace AqousticExplorer.Tests
 				Assert.Equal("Нет выделения", Ui.Item(form, "lblSelectionInfo").Text);
 				Assert.False(Ui.Get<PictureBox>(form, "btnTrassa2ZoomIn").Visible);
 				Assert.True(scale.Enabled);
+
+				// a click whose mouse moves within the row keeps it too, for the level keys
+				Ui.Mouse(scale, "MouseDown", 5, Ui.Row(9));
+				Ui.Mouse(scale, "MouseMove", 6, Ui.Row(9) + 1);
+				Ui.Mouse(scale, "MouseUp", 6, Ui.Row(9) + 1);
+				Assert.True(Ui.Get<PictureBox>(form, "btnTrassa2ZoomIn").Visible);
+				Ui.Key(form, Keys.Control | Keys.Right);
+				Assert.StartsWith("(9) Глубина: 1000.8 м.", Ui.Status(form));
 			}
 		}
 

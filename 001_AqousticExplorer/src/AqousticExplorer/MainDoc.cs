@@ -2564,6 +2564,7 @@ namespace AqousticExplorer
 		private void panelVScale_MouseUp(object sender, MouseEventArgs e)
 		{
 			bDragging	= 0;
+			this.ClearTargetpanelVScale();
 			SetSelection(selectionStart, selectionStop);
 			this.idxPrev	= -1;
 		}

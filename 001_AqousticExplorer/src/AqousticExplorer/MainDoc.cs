@@ -1497,6 +1497,7 @@ namespace AqousticExplorer
 				}
 			}
 
+			f.Dispose();
 			g.Dispose();
 		}
 
@@ -1524,6 +1525,7 @@ namespace AqousticExplorer
 						, panelHScale1.Height-size.Height);
 				}
 			}
+			times.Dispose();
 			g.Dispose();
 		}
 
@@ -1546,6 +1548,7 @@ namespace AqousticExplorer
 						, panelHScale2.Height-size.Height);
 				}
 			}
+			times.Dispose();
 			g.Dispose();
 		}
 
@@ -1595,6 +1598,8 @@ namespace AqousticExplorer
 					g.DrawRectangle(p1, r2);
 					g.DrawRectangle(p2, r1);
 				}
+			p1.Dispose();
+			p2.Dispose();
 		}
 
 		#endregion

@@ -43,6 +43,32 @@ namespace AqousticExplorer.Tests
 		}
 
 		[Fact]
+		public void ASecondLoadDropsTheDeltaTAndTheSelectionOfTheFirst()
+		{
+			using (MainDoc form = Ui.Loaded(60))
+			{
+				Ui.Shortcut(form, Keys.Control | Keys.A);
+				Ui.ScrollRight(form, 100);
+				// 8 µs: fields half as wide, scrolled back to their start
+				form.opiumdoc = TestDocument.Open(40, discret: 8);
+				Ui.Answer(d =>
+				{
+					Ui.Get<ComboBox>(d, "lstChName2").SelectedIndex = 1;
+					Ui.Get<Button>(d, "btnOK").PerformClick();
+				});
+				Ui.Item(form, "btnLoad").PerformClick();
+				Assert.Equal(-1, form.selectionStart);
+				Assert.Equal(0, Ui.Field<ScrollFollowPanel>(form, "panelHScale1").AutoScrollPosition.X);
+
+				Ui.Shortcut(form, Keys.Control | Keys.A);
+				Ui.Key(form, Keys.Enter);
+				Ui.Key(form, Keys.Tab);
+				Ui.Key(form, Keys.Enter);
+				Assert.EndsWith("dT = 500.0", Ui.Hover(form, 40));
+			}
+		}
+
+		[Fact]
 		public void LoadRefusesADocumentWithoutWaveChannels()
 		{
 			using (MainDoc form = Ui.Start(TestDocument.Open(5, waves: false)))

@@ -144,6 +144,16 @@ namespace AqousticExplorer.Tests
 		}
 
 		/// <summary>
+		/// The first channel's scroll bar moved to x; the rest follows it as the program makes it.
+		/// </summary>
+		public static void ScrollRight(MainDoc form, int x)
+		{
+			Panel panel1 = Get<Panel>(form, "panel1");
+			panel1.AutoScrollPosition = new System.Drawing.Point(x, 0);
+			Raise(panel1, "OnScroll", new ScrollEventArgs(ScrollEventType.EndScroll, x, ScrollOrientation.HorizontalScroll));
+		}
+
+		/// <summary>
 		/// The y of a depth row (1-based) on the wave fields and the depth scale at the top.
 		/// </summary>
 		public static int Row(int row)

@@ -35,6 +35,7 @@ namespace AqousticExplorer.Tests
 		{
 			using (MainDoc form = Ui.Loaded())
 			{
+				Ui.ScrollRight(form, 100);
 				Ui.Answer(d =>
 				{
 					Ui.Get<NumericUpDown>(d, "numTimeStart").Value = 1200;
@@ -57,6 +58,8 @@ namespace AqousticExplorer.Tests
 				// the flat top of the first lobe, 300, is over the range's stop and takes its colour
 				Assert.Equal(Color.Blue.ToArgb(), image.GetPixel(TestDocument.Arrival1 + 4 - 100 / 4, 0).ToArgb());
 				Assert.Equal(100 / 4 + 1, Ui.Field<int>(form, "timeTrimLine1"));
+				// the narrower fields scroll back, and their time scales with them
+				Assert.Equal(Ui.Get<Panel>(form, "panel1").AutoScrollPosition.X, Ui.Field<ScrollFollowPanel>(form, "panelHScale1").AutoScrollPosition.X);
 
 				// the trim line is drawn at x 1 now: a drag from there moves it, and it stays in view
 				Panel hscale = Ui.Get<Panel>(form, "panelHScale1");

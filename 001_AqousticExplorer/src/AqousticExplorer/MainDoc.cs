@@ -1175,9 +1175,9 @@ namespace AqousticExplorer
 
 		public void CalculateDT()
 		{
-			// dT is built once, with 1-based bounds and as many rows as aqu1. Column 1 copies the
-			// depths and column 2 starts empty. Later calls reuse it, so its size stays fixed to
-			// the first loaded channel.
+			// dT is built once per load, with 1-based bounds and as many rows as aqu1. Column 1
+			// copies the depths and column 2 starts empty. Later calls reuse it until the next
+			// load drops it.
 			if (dT == null)
 			{
 				int[] a = new int[2]{ aqu1.GetLength(0), 2 };
@@ -1925,6 +1925,8 @@ namespace AqousticExplorer
 			}
 			if (!dlg.IDOK)
 				return;
+			// выделение и активная глубина прежних данных снимаются
+			this.ClearSelection();
 
 			this.Cursor				= System.Windows.Forms.Cursors.WaitCursor;
 
@@ -1949,6 +1951,7 @@ namespace AqousticExplorer
 			progressLoad.Visible	= true;
 			this.toolStrip1.Update();
 			this.aqu1				= (Array)this.opiumdoc.ACSGet(chName1);
+			this.dT					= null;
 			this.BuildBMPArray(ref b1, aqu1, SegmentLength);
 			lblLoad.Visible			= false;
 			progressLoad.Visible	= false;
@@ -2041,6 +2044,9 @@ namespace AqousticExplorer
 			this.btnCalculate.Enabled		= true;
 			this.btnFilter.Enabled			= true;
 
+			// поля могли сдвинуться по новым размерам: шкалы и трассы встают за ними
+			this.panel1_Scroll(this, null);
+			this.panel2_Scroll(this, null);
 			this.Invalidate(true);
 		}
 
@@ -2123,6 +2129,8 @@ namespace AqousticExplorer
 			// it are no longer shown.
 			this.timeTrimLine1 = timeStart/this.Discret+1;
 			this.timeTrimLine2 = timeStart/this.Discret+1;
+			this.panel1_Scroll(this, null);
+			this.panel2_Scroll(this, null);
 			this.Invalidate(true);
 		}
 

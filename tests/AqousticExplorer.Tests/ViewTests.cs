@@ -109,6 +109,43 @@ namespace AqousticExplorer.Tests
 				Ui.Shortcut(form, Keys.Control | Keys.D);
 				Assert.Equal(4, form.Discret);
 				Assert.EndsWith("dT = 200.0", Ui.Hover(form, 4));
+
+				// a shorter step widens the images; the trace ends with the channel's samples
+				Ui.Answer(d =>
+				{
+					Ui.Get<NumericUpDown>(d, "numDiscret").Value = 2;
+					Ui.Get<Button>(d, "btnOK").PerformClick();
+				});
+				Ui.Shortcut(form, Keys.Control | Keys.D);
+				Assert.Equal(1600 / 2 + 1, Ui.Field<Bitmap[]>(form, "b1")[0].Width);
+				Assert.Equal(1600 / 2 + 1, Ui.Get<Panel>(form, "panel2").AutoScrollMinSize.Width);
+				Assert.False(Ui.Get<Panel>(form, "panelHScale1").AutoScroll);
+				Ui.Select(form, 4, 4);
+
+				// back to 4 µs from the right end: the narrower fields scroll back with their scales
+				Ui.ScrollRight(form, 500);
+				Ui.Answer(d =>
+				{
+					Ui.Get<NumericUpDown>(d, "numDiscret").Value = 4;
+					Ui.Get<Button>(d, "btnOK").PerformClick();
+				});
+				Ui.Shortcut(form, Keys.Control | Keys.D);
+				Assert.Equal(Ui.Get<Panel>(form, "panel1").AutoScrollPosition.X, Ui.Field<ScrollFollowPanel>(form, "panel1Wave").AutoScrollPosition.X);
+			}
+		}
+
+		[Fact]
+		public void DiscretizationBeforeALoadIsKept()
+		{
+			using (MainDoc form = Ui.Start(TestDocument.Open(3)))
+			{
+				Ui.Answer(d =>
+				{
+					Ui.Get<NumericUpDown>(d, "numDiscret").Value = 2;
+					Ui.Get<Button>(d, "btnOK").PerformClick();
+				});
+				Ui.Shortcut(form, Keys.Control | Keys.D);
+				Assert.Equal(2, form.Discret);
 			}
 		}
 

@@ -932,7 +932,7 @@ namespace AqousticExplorer
 				// The time loop runs in sample units, and column dpt+2 of aqu is read. Columns 1
 				// and 2 of each row are therefore not samples; column 1 holds depth, as read
 				// elsewhere.
-				for (int dpt = timeStart/Discret; dpt <= timeStop/Discret; dpt++)
+				for (int dpt = timeStart/Discret; dpt <= timeStop/Discret && dpt+2 <= aqu.GetUpperBound(1); dpt++)
 				{
 					float v = Convert.ToSingle(aqu.GetValue(chn, dpt+2));
 					// Samples at or below valueStart leave the pixel transparent, so only positive
@@ -1684,7 +1684,7 @@ namespace AqousticExplorer
 			g.PenWidth		= 1;
 			g.PenColor		= Color.GreenYellow;
 			g.InitPenAndBrush(gTrassa, false);
-			for (int i=start_d;i<=stop_d;i++)
+			for (int i=start_d;i<=stop_d && i+2 <= aqu.GetUpperBound(1);i++)
 			{
 				int x	= i - start_d + DrawArea.AutoScrollPosition.X;
 				// The same +2 column offset as in BuildBMPArray, so the trace matches the image
@@ -2152,6 +2152,23 @@ namespace AqousticExplorer
 				return;
 			this.Discret		= dlg.Discret;
 			this.БазаЗонда		= dlg.Base;
+			if (this.aqu1 == null)
+				return;
+			// картинки и размеры прокрутки - по новой дискретности
+			this.BuildBMPArray(ref b1, aqu1, SegmentLength);
+			this.BuildBMPArray(ref b2, aqu2, SegmentLength);
+			this.panel1.AutoScrollMinSize		= new Size((timeStop - timeStart)/Discret+1, aqu1.GetUpperBound(0) * 3 +1);
+			this.panel2.AutoScrollMinSize		= new Size((timeStop - timeStart)/Discret+1, aqu2.GetUpperBound(0) * 3 +1);
+			this.panelHScale1.AutoScrollMinSize	= new Size((timeStop - timeStart)/Discret+1, 0);
+			this.panelHScale1.AutoScroll		= false;
+			this.panel1Wave.AutoScrollMinSize	= new Size((timeStop - timeStart)/Discret+1, 0);
+			this.panel1Wave.AutoScroll		= false;
+			this.panelHScale2.AutoScrollMinSize	= new Size((timeStop - timeStart)/Discret+1, 0);
+			this.panelHScale2.AutoScroll		= false;
+			this.panel2Wave.AutoScrollMinSize	= new Size((timeStop - timeStart)/Discret+1, 0);
+			this.panel2Wave.AutoScroll		= false;
+			this.panel1_Scroll(this, null);
+			this.panel2_Scroll(this, null);
 			CalculateDT();
 			this.Invalidate(true);
 		}

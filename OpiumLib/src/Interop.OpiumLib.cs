@@ -65,94 +65,94 @@ namespace OpiumLib
             }
         }
 
-        public void SelectedPRM(object index)
+        public void SelectedPRM(object name)
         {
             if ((m_SelectedPRMDelegate != null))
             {
-                this.m_SelectedPRMDelegate(index);
+                this.m_SelectedPRMDelegate(name);
             }
         }
 
-        public void SelectedPLS(object pipeline, double diameter)
+        public void SelectedPLS(object name, double depth)
         {
             if ((m_SelectedPLSDelegate != null))
             {
-                this.m_SelectedPLSDelegate(pipeline, diameter);
+                this.m_SelectedPLSDelegate(name, depth);
             }
         }
 
-        public void SelectedGRN(object directory, double index)
+        public void SelectedGRN(object name, double depth)
         {
             if ((m_SelectedGRNDelegate != null))
             {
-                this.m_SelectedGRNDelegate(directory, index);
+                this.m_SelectedGRNDelegate(name, depth);
             }
         }
 
-        public void SelectedCRV(object directory, double index)
+        public void SelectedCRV(object name, double depth)
         {
             if ((m_SelectedCRVDelegate != null))
             {
-                this.m_SelectedCRVDelegate(directory, index);
+                this.m_SelectedCRVDelegate(name, depth);
             }
         }
 
-        public void ModifyedPRM(object index)
+        public void ModifyedPRM(object name)
         {
             if ((m_ModifyedPRMDelegate != null))
             {
-                this.m_ModifyedPRMDelegate(index);
+                this.m_ModifyedPRMDelegate(name);
             }
         }
 
-        public void ModifyedCRV(object index)
+        public void ModifyedCRV(object name)
         {
             if ((m_ModifyedCRVDelegate != null))
             {
-                this.m_ModifyedCRVDelegate(index);
+                this.m_ModifyedCRVDelegate(name);
             }
         }
 
-        public void ModifyedPLS(object pipeline)
+        public void ModifyedPLS(object name)
         {
             if ((m_ModifyedPLSDelegate != null))
             {
-                this.m_ModifyedPLSDelegate(pipeline);
+                this.m_ModifyedPLSDelegate(name);
             }
         }
 
-        public void ModifyedGRN(object index)
+        public void ModifyedGRN(object name)
         {
             if ((m_ModifyedGRNDelegate != null))
             {
-                this.m_ModifyedGRNDelegate(index);
+                this.m_ModifyedGRNDelegate(name);
             }
         }
 
-        public void ModifyedACS(object directory)
+        public void ModifyedACS(object name)
         {
             if ((m_ModifyedACSDelegate != null))
             {
-                this.m_ModifyedACSDelegate(directory);
+                this.m_ModifyedACSDelegate(name);
             }
         }
 
         /// <summary>
         /// Arguments are forwarded unchanged and in the same order as the application sends them.
         /// </summary>
-        public void SelectedACS(object directory, double index, int code, double length, int cover)
+        public void SelectedACS(object name, double depth, int depthindex, double time, int timeindex)
         {
             if ((m_SelectedACSDelegate != null))
             {
-                this.m_SelectedACSDelegate(directory, index, code, length, cover);
+                this.m_SelectedACSDelegate(name, depth, depthindex, time, timeindex);
             }
         }
 
-        public void ModifyedSelection(double index, double length, int cover)
+        public void ModifyedSelection(double StartDepth, double StopDepth, int enabled)
         {
             if ((m_ModifyedSelectionDelegate != null))
             {
-                this.m_ModifyedSelectionDelegate(index, length, cover);
+                this.m_ModifyedSelectionDelegate(StartDepth, StopDepth, enabled);
             }
         }
 
@@ -205,20 +205,16 @@ namespace OpiumLib
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint pCPOut = null;
 
-            System.Guid _uuid_of__IDocumentEvents;
-            {
-                // Interface id of the document event interface. It has to match the application's
-                // source interface, or FindConnectionPoint finds no connection point and the later
-                // Advise has nothing to attach to.
-                System.Guid documentEventsGuid = new System.Guid(new byte[] { 114, 135, 193, 5, 149, 106, 210, 17, 154, 232, 0, 160, 201, 229, 45, 203 });
-                _uuid_of__IDocumentEvents = documentEventsGuid;
-            }
+            // Interface id of the document event interface. It has to match the application's
+            // source interface, or FindConnectionPoint finds no connection point and the later
+            // Advise has nothing to attach to.
+            System.Guid _uuid_of__IDocumentEvents = typeof(OpiumLib._IDocumentEvents).GUID;
 
             // FindConnectionPoint signals failure through an exception raised from its HRESULT, so
             // a failure leaves m_ConnectionPoint unchanged and the caller's add call fails.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref _uuid_of__IDocumentEvents, out pCPOut);
 
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCPOut));
+            this.m_ConnectionPoint = pCPOut;
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
@@ -1221,17 +1217,13 @@ namespace OpiumLib
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint pCPOut = null;
 
-            System.Guid _uuid_of__IApplicationEvents;
-            {
-                // Interface id of the application event interface. It must match the application's
-                // source interface for FindConnectionPoint to succeed.
-                System.Guid applicationEventsGuid = new System.Guid(new byte[] { 61, 144, 230, 139, 239, 104, 210, 17, 154, 231, 0, 160, 201, 229, 45, 203 });
-                _uuid_of__IApplicationEvents = applicationEventsGuid;
-            }
+            // Interface id of the application event interface. It must match the application's
+            // source interface for FindConnectionPoint to succeed.
+            System.Guid _uuid_of__IApplicationEvents = typeof(OpiumLib._IApplicationEvents).GUID;
 
             this.m_ConnectionPointContainer.FindConnectionPoint(ref _uuid_of__IApplicationEvents, out pCPOut);
 
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCPOut));
+            this.m_ConnectionPoint = pCPOut;
             // A fresh list is created together with each new connection point, so sinks from an
             // earlier lookup never mix with the new one.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();

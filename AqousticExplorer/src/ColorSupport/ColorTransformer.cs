@@ -25,12 +25,10 @@ namespace ColorSupport
 			// divides by zero.
 			double scale = (val - fStart) / (fStop - fStart);
 			h = h_start + (h_stop - h_start) * scale;
-			// RGBtoHLS returns lightness in its middle out slot and saturation in the last, while
-			// HLStoRGB takes (h, l, s); the swapped names here keep the two orders matched.
-			s = l_start + (l_stop - l_start) * scale;
-			l = s_start + (s_stop - s_start) * scale;
+			l = l_start + (l_stop - l_start) * scale;
+			s = s_start + (s_stop - s_start) * scale;
 
-			return HLStoRGB(h,s,l);
+			return HLStoRGB(h,l,s);
 		}
 
 		private double RGBtoHLS(byte color_R, byte color_G, byte color_B, out double color_H, out double color_L, out double color_S)
@@ -48,9 +46,9 @@ namespace ColorSupport
 
 			double rc, gc, bc;
 
-			r = (double) color_R / 255.0;
-			g = (double) color_G / 255.0;
-			b = (double) color_B / 255.0;
+			r = color_R / 255.0;
+			g = color_G / 255.0;
+			b = color_B / 255.0;
 			cmax = MaxRGB(r, g, b);
 			cmin = MinRGB(r, g, b);
 			_L = (cmax + cmin) / 2;

@@ -1710,23 +1710,23 @@ namespace AqousticExplorer
 			ClearTargetpanelVScale();
 
 			// KeyCode, not KeyValue: Mono's KeyValue keeps the Ctrl, Alt and Shift bits.
-			switch ((int)e.KeyCode)
+			switch (e.KeyCode)
 			{
-				case 9: // tab
+				case Keys.Tab:
 					ToogleActivePanel();
 					break;
-				case 40: // down
+				case Keys.Down:
 					ScrollStep	= 21;
 					// The scroll repeats until KeyUp zeroes numScrollStep.
 					numScrollStep = Int32.MaxValue;
 					this.timerScroll.Start();
 					break;
-				case 38: // up
+				case Keys.Up:
 					ScrollStep	= -21;
 					numScrollStep = Int32.MaxValue;
 					this.timerScroll.Start();
 					break;
-				case 36: // home
+				case Keys.Home:
 					this.panel1.AutoScrollPosition	= new Point(-panel1.AutoScrollPosition.X, 0);
 
 					this.panel2.AutoScrollPosition	= new Point(-panel2.AutoScrollPosition.X, 0);
@@ -1734,7 +1734,7 @@ namespace AqousticExplorer
 					this.panelVScale.AutoScrollPosition	= new Point(0, 0);
 					this.panel3.AutoScrollPosition		= new Point(0, 0);
 					break;
-				case 35: // end
+				case Keys.End:
 					if (this.aqu1 == null || this.aqu2 == null)
 						return;
 
@@ -1743,7 +1743,7 @@ namespace AqousticExplorer
 					this.panelVScale.AutoScrollPosition	= new Point(0, -panel1.AutoScrollPosition.Y);
 					this.panel3.AutoScrollPosition		= new Point(0, -panel1.AutoScrollPosition.Y);
 					break;
-				case 34: // pageDn
+				case Keys.PageDown:
 					// A page is the visible height rounded down to whole 3-px rows, less one row,
 					// so one row overlaps between pages.
 					this.ScrollStep	= (this.panel1.ClientSize.Height/3)*3 - 3;
@@ -1775,7 +1775,7 @@ namespace AqousticExplorer
 					numScrollStep = 1;
 					timerScroll.Start();
 					break;
-				case 33: // pageUp
+				case Keys.PageUp:
 					this.ScrollStep	= (this.panel1.ClientSize.Height/3)*3 - 3;
 					this.ScrollStep *= -1;
 					if (e.Shift && this.aqu1 != null && this.aqu2 != null && this.panelVScaleEnabled)
@@ -1801,7 +1801,7 @@ namespace AqousticExplorer
 					numScrollStep = 1;
 					timerScroll.Start();
 					break;
-				case 37: // стрелка влево
+				case Keys.Left:
 					// Ctrl gives proportional steps of the discrimination level. Alt gives whole
 					// steps of 1. The timer repeats until KeyUp stops it.
 					if (e.Control && selectionStart > 0 && aqu1 != null)
@@ -1815,7 +1815,7 @@ namespace AqousticExplorer
 						this.timerDiscriminationLevel.Start();
 					}
 					break;
-				case 39: // стрелка вправо
+				case Keys.Right:
 					if (e.Control && selectionStart > 0 && aqu1 != null)
 					{
 						DiscriminationSign	= 1;
@@ -1827,7 +1827,7 @@ namespace AqousticExplorer
 						this.timerDiscriminationLevel.Start();
 					}
 					break;
-				case 13: // Enter
+				case Keys.Enter:
 					if (selectionStart <= 0 || aqu1 == null)
 						break;
 					this.CalculateT();
@@ -1841,7 +1841,7 @@ namespace AqousticExplorer
 						this.DrawCommandResult(false, true, false);
 					}
 					break;
-				case 46: // Delete
+				case Keys.Delete:
 					if (selectionStart <= 0 || aqu1 == null)
 						break;
 					if (this.ActiveChanel == 1)
@@ -1857,7 +1857,7 @@ namespace AqousticExplorer
 						this.DrawCommandResult(false, true, false);
 					}
 					break;
-				case 27: // Esc
+				case Keys.Escape:
 					ClearSelection();
 					break;
 				default:
@@ -1868,11 +1868,11 @@ namespace AqousticExplorer
 		private void Form1_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			// Stops the continuous arrow-key scroll after the current tick.
-			if (e.KeyValue == 40)
+			if (e.KeyCode == Keys.Down)
 			{
 				numScrollStep = 0;
 			}
-			if (e.KeyValue == 38)
+			if (e.KeyCode == Keys.Up)
 			{
 				numScrollStep = 0;
 			}

@@ -352,7 +352,7 @@ namespace AqousticExplorer
 				// positions leave no trace.
 				if (i>=idx && i<=idxStart || i<=idx && i>=idxStart)
 				{
-					float f = (float)(i-idxStart) / (float)(idx-idxStart);
+					float f = (float)(i-idxStart) / (idx-idxStart);
 					f = valStart + (valStop-valStart) * f;		// небольшой взвешеный захват
 					// Writing through the indexer records crvPrev, so the ReDraw below can erase
 					// the previous frame.
@@ -369,7 +369,6 @@ namespace AqousticExplorer
 			Graphics g = DrawArea.CreateGraphics();
 			this.ReDraw(g,DrawArea.ClientRectangle);
 			g.Dispose();
-			return;
 		}
 
 		private void DrawArea_MouseClick(object sender, MouseEventArgs e)

@@ -929,12 +929,12 @@ namespace AqousticExplorer
 
 			for (int chn=1; chn <= cnt_aqu; chn++)
 			{
-				// The time loop runs in sample units, and column dpt+2 of aqu is read. Columns 1
+				// The time loop runs in sample units, and column sample+2 of aqu is read. Columns 1
 				// and 2 of each row are therefore not samples; column 1 holds depth, as read
 				// elsewhere.
-				for (int dpt = timeStart/Discret; dpt <= timeStop/Discret && dpt+2 <= aqu.GetUpperBound(1); dpt++)
+				for (int sample = timeStart/Discret; sample <= timeStop/Discret && sample+2 <= aqu.GetUpperBound(1); sample++)
 				{
-					float v = Convert.ToSingle(aqu.GetValue(chn, dpt+2));
+					float v = Convert.ToSingle(aqu.GetValue(chn, sample+2));
 					// Samples at or below valueStart leave the pixel transparent, so only positive
 					// excess over the colour range start is painted.
 					if (v > valueStart)
@@ -945,9 +945,9 @@ namespace AqousticExplorer
 						// Example: with seg_lns 100, row 101 lands in bitmap 1 at y 0.
 						bmp_idx		= (chn-1)/seg_lns;
 						int y		= ((chn-1) % seg_lns)*3;
-						b[bmp_idx].SetPixel(dpt - timeStart/Discret, y , col);
-						b[bmp_idx].SetPixel(dpt - timeStart/Discret, y+1, col);
-						b[bmp_idx].SetPixel(dpt - timeStart/Discret, y+2, col);
+						b[bmp_idx].SetPixel(sample - timeStart/Discret, y , col);
+						b[bmp_idx].SetPixel(sample - timeStart/Discret, y+1, col);
+						b[bmp_idx].SetPixel(sample - timeStart/Discret, y+2, col);
 					}
 				}
 				progressLoad.Value = bmp_idx;
@@ -1110,10 +1110,10 @@ namespace AqousticExplorer
 			this.opiumdoc.Selection.StartDepth	= beg;
 			this.opiumdoc.Selection.StopDepth	= end;
 			this.opiumdoc.Selection.Enable		= 1;
-			float oldDepth			= (end+beg)/2;
+			float midDepth			= (end+beg)/2;
 			// Scrolls the host document to the middle of the selection. The depth is passed by ref
 			// as the interop signature requires.
-			this.opiumdoc.ScrollTo(ref oldDepth);
+			this.opiumdoc.ScrollTo(ref midDepth);
 			lblSelectionInfo.Text	= "Выделен интервал: (" + selectionStart.ToString() + ") " + beg.ToString("0.0") + " м - (" + selectionStop.ToString() + ") " + end.ToString("0.0")+ " м";
 		}
 
@@ -1309,7 +1309,6 @@ namespace AqousticExplorer
 			{
 				p	= panel1.AutoScrollPosition;
 				int x = p.X;
-				p	= panel1.AutoScrollPosition;
 				int y = p.Y + i*(SegmentLength*3) ;
 				g.DrawImageUnscaled(b1[i], x , y);
 			}
@@ -1356,7 +1355,6 @@ namespace AqousticExplorer
 			{
 				p	= panel2.AutoScrollPosition;
 				int x = p.X;
-				p	= panel2.AutoScrollPosition;
 				int y = p.Y + i*(SegmentLength*3) ;
 				g.DrawImageUnscaled(b2[i], x , y);
 			}
@@ -1894,7 +1892,7 @@ namespace AqousticExplorer
 				if (!this.panelVScaleEnabled)
 				{
 					// Runs only while a single row is locked, so ActiveDepthIndex is valid here.
-					float curDepthIndex = (float)aqu1.GetValue(this.ActiveDepthIndex, 1);
+					float curDepth = (float)aqu1.GetValue(this.ActiveDepthIndex, 1);
 					float curt1			= t1[this.ActiveDepthIndex, 2];
 					float curt2			= t2[this.ActiveDepthIndex, 2];
 					float curdt			= (float)dT.GetValue(this.ActiveDepthIndex, 2);
@@ -1903,7 +1901,7 @@ namespace AqousticExplorer
 					string s1			= (curt1 == this.EmptyValue ? "нет"	: curt1.ToString("0.0") + " мкс");
 					string s2			= (curt2 == this.EmptyValue ? "нет"	: curt2.ToString("0.0") + " мкс");
 					string szdt			= (curdt == this.EmptyValue ? "нет"	: curdt.ToString("0.0") );
-					lblStatusInfo.Text = "(" + this.ActiveDepthIndex.ToString() + ") Глубина: " + curDepthIndex.ToString("0.0") + " м. Т1 = " + s1 + " Т2 = " + s2 + " dT = " + szdt;
+					lblStatusInfo.Text = "(" + this.ActiveDepthIndex.ToString() + ") Глубина: " + curDepth.ToString("0.0") + " м. Т1 = " + s1 + " Т2 = " + s2 + " dT = " + szdt;
 				}
 			}
 		}
@@ -2424,8 +2422,8 @@ namespace AqousticExplorer
 
 			Graphics gPanelVScale	= panelVScale.CreateGraphics();
 			Graphics gpanel1		= panel1.CreateGraphics();
-			Graphics g1panel2		= panel2.CreateGraphics();
-			Graphics g2panel3		= panel3.CreateGraphics();
+			Graphics gpanel2		= panel2.CreateGraphics();
+			Graphics gpanel3		= panel3.CreateGraphics();
 
 			int y			= (idx-1)*3+panelVScale.AutoScrollPosition.Y + 1;
 			yPrev			= (idxPrev-1)*3+panelVScale.AutoScrollPosition.Y + 1;
@@ -2437,14 +2435,14 @@ namespace AqousticExplorer
 				{
 					gdi32.DrawLine(gPanelVScale, new Point(0, yPrev), new Point(panelVScale.Width, yPrev));
 					gdi32.DrawLine(gpanel1, new Point(0, yPrev), new Point(panel1.Width, yPrev));
-					gdi32.DrawLine(g1panel2, new Point(0, yPrev), new Point(panel2.Width, yPrev));
-					gdi32.DrawLine(g2panel3, new Point(0, yPrev), new Point(panel3.Width, yPrev));
+					gdi32.DrawLine(gpanel2, new Point(0, yPrev), new Point(panel2.Width, yPrev));
+					gdi32.DrawLine(gpanel3, new Point(0, yPrev), new Point(panel3.Width, yPrev));
 				}
 
 				gdi32.DrawLine(gPanelVScale, new Point(0, y), new Point(panelVScale.Width, y));
 				gdi32.DrawLine(gpanel1, new Point(0, y), new Point(panel1.Width, y));
-				gdi32.DrawLine(g1panel2, new Point(0, y), new Point(panel2.Width, y));
-				gdi32.DrawLine(g2panel3, new Point(0, y), new Point(panel3.Width, y));
+				gdi32.DrawLine(gpanel2, new Point(0, y), new Point(panel2.Width, y));
+				gdi32.DrawLine(gpanel3, new Point(0, y), new Point(panel3.Width, y));
 
 				gdi32.PenColor			= oldColor;
 			}
@@ -2465,17 +2463,17 @@ namespace AqousticExplorer
 						, panel2.AutoScrollMinSize.Width
 						, (this.selectionStop - this.selectionStart)*3 +1);
 					r = RectangleNormalize(r);
-					if (g1panel2.IsVisible(r))
+					if (gpanel2.IsVisible(r))
 					{
-						gdi32.DrawRectangle(g1panel2, r);
+						gdi32.DrawRectangle(gpanel2, r);
 					}
 					r = new Rectangle(-1, (this.selectionStart-1)*3 + panel3.AutoScrollPosition.Y + 1
 						, panel3.Width+3
 						, (this.selectionStop - this.selectionStart)*3 +1);
 					r = RectangleNormalize(r);
-					if (g2panel3.IsVisible(r))
+					if (gpanel3.IsVisible(r))
 					{
-						gdi32.DrawRectangle(g2panel3, r);
+						gdi32.DrawRectangle(gpanel3, r);
 					}
 					r = new Rectangle(0, (this.selectionStart-1)*3 + panelVScale.AutoScrollPosition.Y + 1
 						, panelVScale.Width
@@ -2508,17 +2506,17 @@ namespace AqousticExplorer
 						, panel2.AutoScrollMinSize.Width
 						, (this.selectionStop - this.selectionStart)*3 +1);
 					r = RectangleNormalize(r);
-					if (g1panel2.IsVisible(r))
+					if (gpanel2.IsVisible(r))
 					{
-						gdi32.DrawRectangle(g1panel2, r);
+						gdi32.DrawRectangle(gpanel2, r);
 					}
 					r = new Rectangle(-1, (this.selectionStart-1)*3 + panel3.AutoScrollPosition.Y + 1
 						, panel3.Width+3
 						, (this.selectionStop - this.selectionStart)*3 +1);
 					r = RectangleNormalize(r);
-					if (g2panel3.IsVisible(r))
+					if (gpanel3.IsVisible(r))
 					{
-						gdi32.DrawRectangle(g2panel3, r);
+						gdi32.DrawRectangle(gpanel3, r);
 					}
 					r = new Rectangle(0, (this.selectionStart-1)*3 + panelVScale.AutoScrollPosition.Y + 1
 						, panelVScale.Width
@@ -2551,8 +2549,8 @@ namespace AqousticExplorer
 
 			gPanelVScale.Dispose();
 			gpanel1.Dispose();
-			g1panel2.Dispose();
-			g2panel3.Dispose();
+			gpanel2.Dispose();
+			gpanel3.Dispose();
 		}
 
 		private void panelVScale_MouseLeave(object sender, System.EventArgs e)
@@ -2644,7 +2642,7 @@ namespace AqousticExplorer
 				panel3.Invalidate();
 				if (!panelVScaleEnabled)
 				{
-					float curDepthIndex = t1[this.ActiveDepthIndex, 1];
+					float curDepth = t1[this.ActiveDepthIndex, 1];
 					float curt1			= t1[this.ActiveDepthIndex, 2];
 					float curt2			= t2[this.ActiveDepthIndex, 2];
 					float curdt			= (float)dT.GetValue(this.ActiveDepthIndex, 2);
@@ -2653,7 +2651,7 @@ namespace AqousticExplorer
 					string s1			= (curt1 == this.EmptyValue ? "нет"	: curt1.ToString("0.0") + " мкс");
 					string s2			= (curt2 == this.EmptyValue ? "нет"	: curt2.ToString("0.0") + " мкс");
 					string szdt			= (curdt == this.EmptyValue ? "нет"	: curdt.ToString("0.0") );
-					lblStatusInfo.Text = "(" + this.ActiveDepthIndex.ToString() + ") Глубина: " + curDepthIndex.ToString("0.0") + " м. Т1 = " + s1 + " Т2 = " + s2 + " dT = " + szdt;
+					lblStatusInfo.Text = "(" + this.ActiveDepthIndex.ToString() + ") Глубина: " + curDepth.ToString("0.0") + " м. Т1 = " + s1 + " Т2 = " + s2 + " dT = " + szdt;
 				}
 				this.ptMousePrev	= e.Location;
 			}
